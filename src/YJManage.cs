@@ -66,6 +66,7 @@ namespace EldaNia
             if (controlCenter == null)
             {
                 controlCenter = new ControlCenter();
+                ControlCenterHandle = controlCenter.Handle;
                 controlCenter.ShowModeless();
             }
             InitTimer();
@@ -76,6 +77,7 @@ namespace EldaNia
             if (controlCenter == null)
             {
                 controlCenter = new ControlCenter();
+                ControlCenterHandle = controlCenter.Handle;
                 controlCenter.ShowModeless();
             }
             InitTimer();          

@@ -90,6 +90,13 @@ namespace EldaNia.Forms
             return obj;
         }
         /// <summary>
+        /// Alpha defaults to 255 when the script passes only r, g and b.
+        /// </summary>
+        public void CreateMat(int matid, string matname, string TexFieName, byte r, byte g, byte b, byte a = 255)
+        {
+            MatidList.Add(new Material(matid, matname, TexFieName, r, g, b, a));
+        }
+        /// <summary>
         /// 更新总进度条
         /// </summary>
         public void UpdateBar(int v = 1)
@@ -125,11 +132,9 @@ namespace EldaNia.Forms
                 //开始导出材质数据
                 foreach (var d in MatidList)
                 {
-                    // Each statement carries its own CREATE TABLE, so a second material in
-                    // MatidList repeats the CREATE on an existing table. Quotes in the name are
-                    // doubled to stay inside the SQL string literal.
+                    // Quotes in the name are doubled to stay inside the SQL string literal.
                     sqllist.Add(string.Format(
-                        "CREATE TABLE MatConfig ( Id INTEGER NOT NULL PRIMARY KEY, Name NVARCHAR(64) NOT NULL,R FLOAT NOT NULL,G FLOAT NOT NULL,B FLOAT NOT NULL,A FLOAT NOT NULL); INSERT INTO MatConfig(Id,Name,R,G,B,A) VALUES ({0},'{1}',{2},{3},{4},{5});",
+                        "CREATE TABLE IF NOT EXISTS MatConfig ( Id INTEGER NOT NULL PRIMARY KEY, Name NVARCHAR(64) NOT NULL,R FLOAT NOT NULL,G FLOAT NOT NULL,B FLOAT NOT NULL,A FLOAT NOT NULL); INSERT INTO MatConfig(Id,Name,R,G,B,A) VALUES ({0},'{1}',{2},{3},{4},{5});",
                         d.ID,(d.Name ?? "").Replace("'", "''"),d.Diffuse.R,d.Diffuse.G,d.Diffuse.B,d.Diffuse.A)
                     );
                 }

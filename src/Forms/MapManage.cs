@@ -76,6 +76,7 @@ namespace EldaNia.Forms
             // Clearing here means each Begin/End cycle rebuilds the list from scratch rather than
             // appending.
             mlist.Clear();
+            pbProgress.Value = 0;
             pbProgress.Maximum = count;
         }
 
