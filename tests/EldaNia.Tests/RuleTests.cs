@@ -126,6 +126,7 @@ namespace EldaNia.Tests
         {
             host.Answers["分辨率倍数"] = "1920";
             host.Answers["分辨率Y值"] = "1080";
+            YJManage.UserName = "tester";
             var tool = YJManage.renderTool = new RenderTool();
             tool.Show();
             WhenOpen(f => f is GuangZiForm, f => Field<Button>(f, "btnCancel").PerformClick());
