@@ -226,6 +226,7 @@ namespace EldaNia.Forms
             this.MinimizeBox = false;
             this.Name = "ExportDataToUnity";
             this.Text = "ExportDataToUnity";
+            this.Load += new System.EventHandler(this.AfterInitShowOldLocation);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -246,6 +246,11 @@ namespace EldaNia.Tests
             Field<Button>(form, "exportButton").PerformClick();
             boxes.Dispose();
             Assert.Equal("{\"co\":[\"a\",\"b\"],\"a\":[1.0,2.0,3.0],\"b\":[4.0]}", File.ReadAllText(file));
+
+            ExportDataToUnity.JsonFile = file;
+            var again = new ExportDataToUnity();
+            again.Show();
+            Assert.Equal(file, Field<TextBox>(again, "exportLocation").Text);
         }
 
         [Fact]
