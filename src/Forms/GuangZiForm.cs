@@ -18,7 +18,7 @@ namespace EldaNia.Forms
         public GuangZiForm()
         {
             InitializeComponent();
-            nudSize.Value = Math.Min(nudSize.Maximum, (decimal)RenderTool.GuangZiSZize);
+            nudSize.Value = (decimal)RenderTool.GuangZiSZize;
         }
 
         private void GuangZiForm_FormClosing(object sender, FormClosingEventArgs e)
