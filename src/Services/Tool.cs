@@ -71,16 +71,16 @@ namespace EldaNiaServices
                 .Select(n => n.GetPhysicalAddress().ToString()).FirstOrDefault() ?? "";
         }
 
-        /// <summary>Reads the server's address from the settings (SERVER/Url); true only when it answers.</summary>
+        /// <summary>Reads the server's address from the settings (SERVER/Url, kept as stored: it ends in '/'); true only when it answers.</summary>
         public static async Task<bool> GetServerUrl()
         {
-            ServerUrl = IniFile.New().GetIniValue("SERVER", "Url").TrimEnd('/');
+            ServerUrl = IniFile.New().GetIniValue("SERVER", "Url");
             if (ServerUrl == "")
                 return false;
             try
             {
                 using (var web = new WebClient())
-                    await web.DownloadStringTaskAsync(ServerUrl + "/");
+                    await web.DownloadStringTaskAsync(ServerUrl);
                 return true;
             }
             catch (WebException e)

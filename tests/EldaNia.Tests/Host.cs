@@ -52,11 +52,11 @@ namespace EldaNia.Tests
             free.Start();
             int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            var server = Process.Start(new ProcessStartInfo("python3", $"-m http.server {port} --bind 127.0.0.1 --directory \"{ServerFolder}\"") { UseShellExecute = false, RedirectStandardError = true });
+            // The shell ends the server once its input closes, which happens however the test host ends.
+            var server = Process.Start(new ProcessStartInfo("sh", $"-c \"python3 -m http.server {port} --bind 127.0.0.1 --directory '{ServerFolder}' & read x; kill $!\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardError = true });
             server.BeginErrorReadLine();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
             Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, 10000);
-            return "http://127.0.0.1:" + port;
+            return "http://127.0.0.1:" + port + "/";
         });
 
         /// <summary>Pumps window messages until the condition holds or the time is up.</summary>

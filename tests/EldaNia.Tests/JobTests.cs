@@ -262,7 +262,7 @@ namespace EldaNia.Tests
             YJManage.renderTool = null;
             yj.ShowRenderTool();
             Assert.Null(YJManage.renderTool);
-            Assert.True(Until(() => host.Scripts.Any(s => s.Contains("login_id&user=passe&mac=" + Tool.GetMac()))));
+            Assert.True(Until(() => host.Scripts.Any(s => s.Contains("'" + IniFile.New().GetIniValue("SERVER", "Url") + "登录/index.php?m=Admin&c=login&a=login_id&user=passe&mac=" + Tool.GetMac() + "'"))));
 
             IniFile.New().SetIniValue("USER", "Key", "abc@12345678");
             Assert.False(Await(YJManage.CheckLogin()));
