@@ -391,7 +391,7 @@ namespace EldaNia
             }
         }
 
-       public string EncryptData(string inName,string outName,string decryptKey= "123456789")
+       public string EncryptData(string inName,string outName,string decryptKey= "12345678")
         {
             byte[] byKey = System.Text.Encoding.UTF8.GetBytes(decryptKey);
             byte[] byIV = DES_IV;    //必须是8Bytes
@@ -422,7 +422,7 @@ namespace EldaNia
         }
 
         /// 这个是解密函数
-        public async Task <string> DecraptData(string inName, string decryptKey = "123456789")
+        public async Task <string> DecraptData(string inName, string decryptKey = "12345678")
         {
             if (!IsLogin)
             {
@@ -474,11 +474,11 @@ namespace EldaNia
                 fs.Close();
                 return "M@" + outName;
             }
-            catch (InvalidCastException ex)
+            catch (Exception ex)
             {
                 fs_out.Close();
                 fs.Close();
-                throw new Exception("M@" + ex.Message);
+                return "L@" + ex.Message;
             }
         }
 

@@ -58,8 +58,7 @@ namespace EldaNia.ExportClass {
         }
 
         /// <summary>
-        /// Each section is a count followed by its values. Face indices are the exception: they
-        /// follow the corner floats directly, with no count of their own.
+        /// Each section is a count followed by its values.
         /// </summary>
         public void WriteData(ref BinaryWriter w) {
             w.Write(MeshName);
@@ -76,6 +75,7 @@ namespace EldaNia.ExportClass {
                 w.Write(f);
             }
             
+            w.Write(Faces.Count);
             foreach (int triangle in Faces) {
                 w.Write(triangle);
             }

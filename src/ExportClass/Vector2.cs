@@ -35,7 +35,7 @@ namespace EldaNia.ExportClass {
         }
 
         public override string ToString() {
-            return "{" + Y.ToString() + "," + X.ToString() + "}";
+            return "{" + X.ToString() + "," + Y.ToString() + "}";
         }
     }
 }

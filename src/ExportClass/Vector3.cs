@@ -42,7 +42,7 @@ namespace EldaNia.ExportClass {
             return null;
         }
         public override string ToString() {
-            return "{" + Y.ToString() +"," + X.ToString() + "," + Z.ToString() + "}";
+            return "{" + X.ToString() +"," + Y.ToString() + "," + Z.ToString() + "}";
         }
     }
 

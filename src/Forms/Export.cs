@@ -73,7 +73,7 @@ namespace EldaNia.Forms
                 MeshCount
                 )
             );
-            sqllist.Add(string.Format(
+            sqllist.Add(string.Format(System.Globalization.CultureInfo.InvariantCulture,
                 "CREATE TABLE AspectRatio ( AspectRatio FLOAT NOT NULL ); INSERT INTO AspectRatio(AspectRatio) VALUES ({0});",
                 aspectRatio
                 )
@@ -179,7 +179,7 @@ namespace EldaNia.Forms
         void ButtonClick(object a, EventArgs b)
         {
             Command.Execute("END_EXPORT_SCRIPT", false);
-            helper.CloseDb();
+            helper?.CloseDb();
             MeshLabel.Text = "场景导出完成";
             MeshList.ForEach(m =>
             {

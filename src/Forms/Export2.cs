@@ -50,8 +50,7 @@ namespace EldaNia.Forms
         }
 
         /// <summary>
-        /// Deletes any earlier file first, because Begin opens with OpenOrCreate, which does not
-        /// truncate, so a shorter export would otherwise leave old bytes at the end.
+        /// Deletes any earlier file first.
         /// </summary>
         private void ButtonEx1_Click(object sender, EventArgs e)
         {
@@ -78,8 +77,8 @@ namespace EldaNia.Forms
         {
             float ui_len = Command.GetFloat(MAXSCRIPT.UNITTOM, false);
             // The stream stays open across the script's calls and is closed by End or by closing
-            // the form.
-            file = new System.IO.FileStream(filepath, FileMode.OpenOrCreate);
+            // the form. Create truncates, so a shorter export leaves no old bytes at the end.
+            file = new System.IO.FileStream(filepath, FileMode.Create);
             writer = new System.IO.BinaryWriter(file);
             writer.Write(MeshCount);
             writer.Write(ui_len);
@@ -96,14 +95,14 @@ namespace EldaNia.Forms
             int matid)
         {
             EldaNia.ExportClass.Mesh2 mesh = new EldaNia.ExportClass.Mesh2(MeshName, id, matid);
-            Task.Run(
-                () =>
+            Invoke(
+                (Action)(() =>
                     {
                         label2.Text = 
                         MAXSCRIPT.GETNAMEBYID
                         +
                          MeshName;
-                    }
+                    })
                 );
             MeshList.Add(mesh);
             return mesh;
@@ -139,8 +138,8 @@ namespace EldaNia.Forms
         /// </summary>
         public void UpdateBar(int v = 1)
         {
-            Task.Run(
-                () =>
+            Invoke(
+                (Action)(() =>
                     {
                         progressBar1.Value += v;
                         label1.Text = 
@@ -149,7 +148,7 @@ namespace EldaNia.Forms
                         )
                         .ToString("F2") + 
                         "%";
-                    }
+                    })
                 );
         }
 

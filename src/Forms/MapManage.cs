@@ -216,7 +216,7 @@ namespace EldaNia.Forms
         {
             if (lbTextures.IndexFromPoint(e.Location) != -1)
             {
-                lbText.Text = (lbTextures.SelectedItem).ToString();
+                lbText.Text = (lbTextures.SelectedItem)?.ToString();
             }
             else
             { lbTextures.SelectedIndex = -1; }

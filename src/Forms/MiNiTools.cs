@@ -39,15 +39,15 @@ namespace EldaNia.Forms
             if (!string.IsNullOrWhiteSpace(customiseList))
             {
                 // Pinned names are stored as one comma-joined list, so a macro name that contains
-                // a comma would be split apart here.
-                customise = customiseList.Split(',').ToList();
+                // a comma would be split apart here. Names whose macro file is gone are dropped.
+                customise = customiseList.Split(',').Where(buttonList.ContainsKey).ToList();
             }
             // The pinned row is built before the main buttons so that the form width is already
             // set.
             LoadCustomiseButton();
             foreach (var btnKey in buttonList.Keys)
             {
-                Button btn = BuildButton(Path.GetFileNameWithoutExtension(btnKey));
+                Button btn = BuildButton(btnKey);
                 btn.BackColor = customise.Contains(btn.Text) ? Color.LightBlue : CuiUpdater.GetInstance().GetControlColor();
 
                 btn.MouseDown += Btn_MouseDown;
@@ -60,6 +60,7 @@ namespace EldaNia.Forms
         /// </summary>
         void LoadCustomiseButton()
         {
+            fLPCustomise.Controls.Cast<Control>().ToList().ForEach(c => c.Dispose());
             fLPCustomise.Controls.Clear();
             foreach (var btnKey in customise)
             {
@@ -201,10 +202,10 @@ namespace EldaNia.Forms
             // first row's absolute height.
             if (this.Height == 33)
             {
-                // The row count is the button count divided by the number of buttons per row,
+                // The row count is the button count divided by the number of whole buttons per row,
                 // rounded up. Each row is 36 pixels and 50 pixels cover the top row. For example,
                 // 12 buttons at width 400 give 3 per row, so 4 rows and 4*36+50 = 194.
-                this.Height = (int)Math.Ceiling(buttonList.Count / ((this.Width - 60) / 101f)) * 36 + 50 ;
+                this.Height = (int)Math.Ceiling(buttonList.Count / (float)((this.Width - 60) / 101)) * 36 + 50 ;
             }
             else
             {

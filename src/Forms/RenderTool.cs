@@ -26,8 +26,7 @@ namespace EldaNia.Forms
         private void Function_Init()
         {
             // Preset buttons come from a comma-separated INI value when present, otherwise from
-            // built-in defaults. Each entry becomes one button, so an empty entry between commas
-            // still yields a button.
+            // built-in defaults. Each non-empty entry becomes one button.
             string[] rbuttons;
             string sss1 = EldaNiaServices.IniFile.New().GetIniValue("渲染小工具", "宽高比值");
             if (string.IsNullOrWhiteSpace(sss1))
@@ -36,7 +35,7 @@ namespace EldaNia.Forms
             }
             else
             {
-                rbuttons = sss1.Split(',');
+                rbuttons = sss1.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             }
             // Each width preset is parsed with int.Parse on click, so every entry here must be an
             // integer.
@@ -54,7 +53,7 @@ namespace EldaNia.Forms
             }
             else
             {
-                rbuttons = sss2.Split(',');
+                rbuttons = sss2.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             }
             foreach (string text in rbuttons)
             {
@@ -107,7 +106,7 @@ namespace EldaNia.Forms
             {
                 nud_current.Value = (nud_mult.Value / nud_fps.Value);
             }
-            EldaNia.Code.Command.Execute($"EldaNia.Forms.Yj_Settings.Output_Multy_Save({nud_mult.Value})", true);
+            EldaNia.Code.Command.Execute(FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Output_Multy_Save({nud_mult.Value})"), true);
         }
 
         private void nud_current_ValueChanged(object sender, EventArgs e)
@@ -123,7 +122,7 @@ namespace EldaNia.Forms
                 nud_mult.Value = (nud_current.Value * nud_fps.Value);
             }
 
-            EldaNia.Code.Command.Execute($"EldaNia.Forms.Yj_Settings.Output_MultY_Save({nud_current.Value})", true);
+            EldaNia.Code.Command.Execute(FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Output_MultY_Save({nud_current.Value})"), true);
         }
 
         private void nud_fps_ValueChanged(object sender, EventArgs e)
@@ -150,7 +149,7 @@ namespace EldaNia.Forms
             nud_mult.Value = int.Parse(button.Text);
 
             EldaNia.Code.Command.Execute(
-                $"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_mult.Value},{nud_current.Value})", true);
+                FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_mult.Value},{nud_current.Value})"), true);
         }
 
         /// <summary>
@@ -168,7 +167,7 @@ namespace EldaNia.Forms
             nud_current.Value = int.Parse(wandh[1]);
             nud_fps.Enabled = ghf;
             EldaNia.Code.Command.Execute(
-                $"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_mult.Value},{nud_current.Value})", true);
+                FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_mult.Value},{nud_current.Value})"), true);
         }
         /// <summary>
         /// Opening the queue panel grows the window and, if the list is empty, opens the file
@@ -247,7 +246,7 @@ namespace EldaNia.Forms
             // form modally.
             ck_guangzi.Checked = IsGuangZi;
             this.BackColor = Color.FromArgb(40, 40, 40);
-            this.Text = "渲染小工具" + YJManage.GetUserName() + ")";
+            this.Text = "渲染小工具(" + YJManage.GetUserName() + ")";
             EldaNia.Code.Command.Execute("EldaNia.Forms.Yj_Settings.CheckForUpdate(\"info\",\"info\")", false);
         }
 
@@ -392,13 +391,13 @@ namespace EldaNia.Forms
                 return;
             }
             string command = "AdditionalRenderOutputs=#(\"" + file1 + "\",\"" + file2 + "\",\"" + file3 + "\",\"" + file4 + "\")";
-            EldaNia.Code.Command.Execute($"EldaNia.Forms.Yj_Settings.Changes_Output_File(true,\"{command}", false);
+            EldaNia.Code.Command.Execute($"EldaNia.Forms.Yj_Settings.Changes_Output_File(true,\"{command.Replace("\\", "\\\\").Replace("\"", "\\\"")}\")", false);
             // The photon step runs only when the photon flag was set from outside or at show time,
             // not from ck_guangzisz.
             if (IsGuangZi)
             {
                 EldaNia.Code.Command.Execute(
-                    $"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSZize},\"{file5}\")", false);
+                    FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSZize},\"{file5}\")"), false);
             }
             EldaNia.Code.Command.Execute("max render", true);
         }
@@ -472,7 +471,7 @@ namespace EldaNia.Forms
                     if (IsGuangZi)
                     {
                         EldaNia.Code.Command.Execute(
-                            $"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSZize},\"{file5}\")",false);
+                            FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSZize},\"{file5}\")"),false);
                     }
                     list.Add(text2);
                 }

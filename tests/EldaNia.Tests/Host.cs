@@ -108,6 +108,15 @@ namespace EldaNia.Tests
             return timer;
         }
 
+        /// <summary>Runs the action in a culture that writes a comma for the decimal point.</summary>
+        public static void InCommaCulture(Action act)
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { act(); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
         public static T Field<T>(object target, string name) =>
             (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
 

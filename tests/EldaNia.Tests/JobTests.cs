@@ -41,19 +41,29 @@ namespace EldaNia.Tests
         [Fact]
         public void J2_ToolboxRunsAndPinsMacros()
         {
-            foreach (var name in new[] { "MNTLS_b.mcr", "MNTLS_a.mcr", "other.mcr" })
+            foreach (var name in new[] { "MNTLS_b.mcr", "MNTLS_a.v2.mcr", "other.mcr" }.Concat(Enumerable.Range(0, 8).Select(i => $"MNTLS_m{i}.mcr")))
                 File.WriteAllText(Path.Combine(host.Dir, name), "");
             host.Answers["USER_MACRO_FOLDER"] = host.Dir;
+            IniFile.New().SetIniValue("MINITOOLS", "CUSTOMISE", "MNTLS_gone");
             var tools = new MiNiTools();
             var buttons = Field<FlowLayoutPanel>(tools, "fLPButton").Controls.Cast<Button>().ToList();
-            Assert.Equal(new[] { "MNTLS_a", "MNTLS_b" }, buttons.Select(b => b.Text));
+            Assert.Equal(new[] { "MNTLS_a.v2", "MNTLS_b" }, buttons.Take(2).Select(b => b.Text));
+            Assert.Empty(Field<FlowLayoutPanel>(tools, "fLPCustomise").Controls);
 
             Call(tools, "Btn_MouseDown", buttons[1], new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
             Assert.Equal("MNTLS_b", IniFile.New().GetIniValue("MINITOOLS", "CUSTOMISE"));
-            Assert.Equal("MNTLS_b", Field<FlowLayoutPanel>(tools, "fLPCustomise").Controls[0].Text);
+            var pinned = Field<FlowLayoutPanel>(tools, "fLPCustomise").Controls.Cast<Button>().Single();
+            Assert.Equal("MNTLS_b", pinned.Text);
+            Call(tools, "Customise_Click", pinned, EventArgs.Empty);
+            Assert.Contains(FileFunction.MNTLS + Path.Combine(host.Dir, "MNTLS_b.mcr") + "')", host.Scripts);
 
+            // Ten buttons, three whole ones a row at the least width: four rows when the panel opens.
+            tools.Show();
+            Assert.True(Until(() => tools.Height == 33));
             Call(tools, "Btn_MouseDown", buttons[0], new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-            Assert.Contains(FileFunction.MNTLS + Path.Combine(host.Dir, "MNTLS_a.mcr") + "')", host.Scripts);
+            Assert.Contains(FileFunction.MNTLS + Path.Combine(host.Dir, "MNTLS_a.v2.mcr") + "')", host.Scripts);
+            Assert.Equal(400, tools.Width);
+            Assert.Equal(4 * 36 + 50, tools.Height);
         }
 
         [Fact]
@@ -77,7 +87,12 @@ namespace EldaNia.Tests
             form.Show();
             Assert.True(Until(() => Field<Label>(form, "lbCount").Text == "贴图：2"));
             Assert.Equal("丢失：1", Field<Label>(form, "lbMissing").Text);
-            Assert.True(((BitmapTexture)Field<ListBox>(form, "lbTextures").Items[0]).Missing);
+            var textures = Field<ListBox>(form, "lbTextures");
+            Assert.True(((BitmapTexture)textures.Items[0]).Missing);
+            // A ctrl-click that takes away the only selection leaves the info label empty.
+            textures.SelectedIndex = -1;
+            Call(form, "lbTextures_MouseClick", textures, new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+            Assert.Equal("", Field<Label>(form, "lbText").Text);
 
             var folders = Field<ListBox>(form, "lbSearch");
             folders.Items.Add(search);
@@ -119,7 +134,9 @@ namespace EldaNia.Tests
             Field<TextBox>(tool, "tb_path").Text = output;
             Field<CheckBoxEx>(tool, "ck_tqdh").Checked = true;
             var boxes = AnswerMessageBoxes();
-            Field<ButtonEx>(tool, "btn_sx").PerformClick();
+            InCommaCulture(() => Field<ButtonEx>(tool, "btn_sx").PerformClick());
+            string pass = (Path.GetDirectoryName(output) + "\\a").Replace("\\", "\\\\");
+            Assert.Contains($"EldaNia.Forms.Yj_Settings.Changes_Output_File(true,\"AdditionalRenderOutputs=#(\\\"{pass}.bmp\\\",\\\"{pass}.ZDeph 32 Bits.exr\\\",\\\"{pass}.Shadow 32 Bits.exr\\\",\\\"{pass}.Reflect & Refract 32 Bits.exr\\\")\")", host.Scripts);
             Assert.Contains($"EldaNia.Forms.Yj_Settings.Changes_Output_File(True,12.5,\"{Path.GetDirectoryName(output)}\\a.mcr\")", host.Scripts);
             Assert.Contains("max render", host.Scripts);
 
@@ -155,7 +172,7 @@ namespace EldaNia.Tests
                 export.CreateMat(8, "Floor", "", 1, 2, 3, 4);
                 export.End();
             };
-            Field<ButtonEx>(export, "exportButton").PerformClick();
+            InCommaCulture(() => Field<ButtonEx>(export, "exportButton").PerformClick());
             Assert.Equal("导出完成", Field<Label>(export, "MeshLabel").Text);
 
             using (var db = new SqliteConnection("Data Source=EXPORT_DB_PATH;Pooling=False"))
@@ -171,6 +188,12 @@ namespace EldaNia.Tests
                 Assert.Equal("1|0|0|1", Rows("Corner_Normals"));
                 Assert.Equal("1|0.5|1", Rows("Corner_UVs"));
             }
+
+            // The end-export button before any export has run.
+            var early = new Export();
+            early.Show();
+            Field<ButtonEx>(early, "button2").PerformClick();
+            Assert.Equal("场景导出完成", Field<Label>(early, "MeshLabel").Text);
         }
 
         internal static string[] Query(SqliteConnection db, string sql)
@@ -191,10 +214,13 @@ namespace EldaNia.Tests
             host.Answers["UNIT_TO_METER_SCRIPT"] = "0.01";
             var export = new Export2();
             export.Show();
+            string shown = null;
             host.On[MAXSCRIPT.EXPORT2] = () =>
             {
                 export.Begin(1);
                 var mesh = export.CreateMesh("Box", 3, 1);
+                export.UpdateBar();
+                shown = Field<Label>(export, "label2").Text + " " + Field<Label>(export, "label1").Text;
                 mesh.AddVert(new float[] { 1, 2, 3 });
                 mesh.AddTriangle(new[] { 0, 1, 2, 3, 4, 5 });
                 mesh.AddChannels(new[] { 5, 2 });
@@ -204,7 +230,11 @@ namespace EldaNia.Tests
                 export.CreateCam("Camera001", 45, 1, 2, 3, 90, 0);
                 export.End();
             };
-            Field<ButtonEx>(export, "button1").PerformClick();
+            bool check = Control.CheckForIllegalCrossThreadCalls;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try { Field<ButtonEx>(export, "button1").PerformClick(); }
+            finally { Control.CheckForIllegalCrossThreadCalls = check; }
+            Assert.Equal(MAXSCRIPT.GETNAMEBYID + "Box 100.00%", shown);
 
             using (var r = new BinaryReader(File.OpenRead(Path.Combine(host.Dir, "export.yj"))))
             {
@@ -289,13 +319,19 @@ namespace EldaNia.Tests
             var yj = Plugin();
             string plain = Path.Combine(host.Dir, "plain.ms");
             File.WriteAllText(plain, "print \"hello\"");
-            yj.EncryptData(plain, Path.Combine(host.Dir, "script.mse"), "12345678");
+            yj.EncryptData(plain, Path.Combine(host.Dir, "script.mse"));
             Assert.NotEqual(File.ReadAllBytes(plain), File.ReadAllBytes(Path.Combine(host.Dir, "script.mse")));
 
-            var answer = Await(yj.DecraptData(host.Dir + "\\script.mse", "12345678")).Split(new[] { '@' }, 2);
+            var answer = Await(yj.DecraptData(host.Dir + "\\script.mse")).Split(new[] { '@' }, 2);
             Assert.Equal("M", answer[0]);
             Assert.Equal(File.ReadAllBytes(plain), File.ReadAllBytes(answer[1]));
             Assert.Equal("L@File not exist!", Await(yj.DecraptData(host.Dir + "\\none.mse", "12345678")));
+
+            // A file that is not encrypted with the key is refused, and the run shows why.
+            File.WriteAllText(Path.Combine(host.Dir, "bad.mse"), "not encrypted");
+            Assert.StartsWith("L@", Await(yj.DecraptData(host.Dir + "\\bad.mse")));
+            yj.YJ_RunMse(host.Dir + "\\bad.mse", "12345678");
+            Assert.True(Until(() => host.Scripts.Any(s => s.StartsWith("messagebox @\""))));
         }
     }
 }

@@ -164,6 +164,30 @@ namespace EldaNia.Tests
             Assert.Equal(3f, Vector3.Parse("{1,2,3}").Z);
             Assert.Null(Vector3.Parse("1,2"));
             Assert.Throws<FormatException>(() => Vector3.Parse("a,b,c"));
+            Assert.Equal(1f, Vector2.Parse(new Vector2(1, 2).ToString()).X);
+            Assert.Equal(1f, Vector3.Parse(new Vector3(1, 2, 3).ToString()).X);
+        }
+
+        [Fact]
+        public void Mesh3_CountsItsFacesSoNormalsAndUvsReadBack()
+        {
+            var mesh = new Mesh3("m", 4, 2);
+            mesh.AddVert(new float[] { 1, 2, 3 });
+            mesh.AddTriangle(new[] { 0, 0, 0 });
+            mesh.AddNormal(new float[] { 0, 0, 1 });
+            mesh.AddUvs(new float[] { 0.5f, 1 });
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            mesh.WriteData(ref writer);
+            stream.Position = 0;
+            var r = new BinaryReader(stream);
+            Assert.Equal("m", r.ReadString());
+            Assert.Equal(new[] { 4, 1, 2, 3 }, Enumerable.Range(0, 4).Select(_ => r.ReadInt32()));
+            r.ReadBytes(3 * 4);
+            Assert.Equal(new[] { 3, 0, 0, 0, 3 }, Enumerable.Range(0, 5).Select(_ => r.ReadInt32()));
+            r.ReadBytes(3 * 4);
+            Assert.Equal(2, r.ReadInt32());
+            Assert.Equal(new[] { 0.5f, 1 }, Enumerable.Range(0, 2).Select(_ => r.ReadSingle()));
         }
 
         [Fact]
