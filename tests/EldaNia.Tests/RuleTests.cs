@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -78,20 +77,14 @@ namespace EldaNia.Tests
         {
             string file = Path.Combine(host.Dir, "scene.db");
             var helper = ExportData.New(file);
-            var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
+            InCommaCulture(() =>
             {
                 var mesh = new Mesh("m", 1, 4);
                 mesh.AddVert(1.5f, -2.25f, 3);
                 var list = new List<string>();
                 mesh.WriteData(ref list);
                 helper.ExecuteNonQueryBatch(list);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
             Assert.ThrowsAny<SqliteException>(() => helper.ExecuteNonQueryBatch(new List<string> { "INSERT INTO Poly_Mesh VALUES (9,'x',9)", "NOT SQL" }));
             helper.CloseDb();
 
