@@ -18,7 +18,7 @@ namespace EldaNia.Forms
         public GuangZiForm()
         {
             InitializeComponent();
-            nudSize.Value = (decimal)RenderTool.GuangZiSZize;
+            nudSize.Value = (decimal)RenderTool.GuangZiSize;
         }
 
         private void GuangZiForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -26,7 +26,7 @@ namespace EldaNia.Forms
             if (DialogResult == DialogResult.OK)
             {
                 YJManage.renderTool.IsGuangZi = true;
-                RenderTool.GuangZiSZize = (float)nudSize.Value;
+                RenderTool.GuangZiSize = (float)nudSize.Value;
             }
             else
             {

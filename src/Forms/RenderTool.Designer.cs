@@ -13,15 +13,11 @@ namespace EldaNia.Forms
             base.Dispose(disposing);
         }
 
-        // 类型:System.Windows.Forms.Panel
         private System.Windows.Forms.Panel pl_left;
-        // 类型:System.Windows.Forms.Panel
         private System.Windows.Forms.Panel pl_mid;
-        // 类型:System.Windows.Forms.Panel
         private System.Windows.Forms.Panel pl_other;
         private EldaNiaControlLibrary.CheckBoxEx ck_guangzi;
 
-        // 类型:EldaNiaControlLibrary.CheckBoxEx
         private EldaNiaControlLibrary.CheckBoxEx ck_yuhe;
         private EldaNiaControlLibrary.ButtonEx btn_fix;
         private EldaNiaControlLibrary.ButtonEx btn_output;
@@ -29,16 +25,14 @@ namespace EldaNia.Forms
         private EldaNiaControlLibrary.CheckBoxEx ck_layer;
         private EldaNiaControlLibrary.CheckBoxEx ck_depth;
 
-        // 类型:EldaNiaControlLibrary.CheckBoxEx
         private EldaNiaControlLibrary.CheckBoxEx ck_shadow;
 
-        // 类型:EldaNiaControlLibrary.CheckBoxEx
         private EldaNiaControlLibrary.CheckBoxEx ck_bjdh;
         private EldaNiaControlLibrary.CheckBoxEx ck_tqdh;
 
-        private EldaNiaControlLibrary.UserNumericUpDown nud_fps;
-        private EldaNiaControlLibrary.UserNumericUpDown nud_mult;
-        private EldaNiaControlLibrary.UserNumericUpDown nud_current;
+        private EldaNiaControlLibrary.UserNumericUpDown nud_ratio;
+        private EldaNiaControlLibrary.UserNumericUpDown nud_width;
+        private EldaNiaControlLibrary.UserNumericUpDown nud_height;
         private System.Windows.Forms.OpenFileDialog ofd_file;
         private System.Windows.Forms.ListBox lb_file;
         private System.Windows.Forms.TextBox tb_path;

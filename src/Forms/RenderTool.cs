@@ -12,7 +12,7 @@ namespace EldaNia.Forms
 {
     public partial class RenderTool : MaxCustomControls.MaxForm
     {
-        public static float GuangZiSZize = 0;
+        public static float GuangZiSize = 0;
         public bool IsGuangZi = false;
 
         public RenderTool()
@@ -28,14 +28,14 @@ namespace EldaNia.Forms
             // Preset buttons come from a comma-separated INI value when present, otherwise from
             // built-in defaults. Each non-empty entry becomes one button.
             string[] rbuttons;
-            string sss1 = EldaNiaServices.IniFile.New().GetIniValue("渲染小工具", "宽高比值");
-            if (string.IsNullOrWhiteSpace(sss1))
+            string widthPresets = EldaNiaServices.IniFile.New().GetIniValue("渲染小工具", "宽高比值");
+            if (string.IsNullOrWhiteSpace(widthPresets))
             {
                 rbuttons = EldaNiaServices.Config.btn_w_names;
             }
             else
             {
-                rbuttons = sss1.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                rbuttons = widthPresets.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             }
             // Each width preset is parsed with int.Parse on click, so every entry here must be an
             // integer.
@@ -46,14 +46,14 @@ namespace EldaNia.Forms
                 fpl_1.Controls.Add(buttonEx);
                 buttonEx.Click += rbutton_click_w;
             }
-            string sss2 = EldaNiaServices.IniFile.New().GetIniValue("渲染小工具", "分辨率");
-            if (string.IsNullOrWhiteSpace(sss2))
+            string sizePresets = EldaNiaServices.IniFile.New().GetIniValue("渲染小工具", "分辨率");
+            if (string.IsNullOrWhiteSpace(sizePresets))
             {
                 rbuttons = EldaNiaServices.Config.btn_wh_names;
             }
             else
             {
-                rbuttons = sss2.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                rbuttons = sizePresets.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             }
             foreach (string text in rbuttons)
             {
@@ -72,21 +72,21 @@ namespace EldaNia.Forms
             }
             // Width and height must be set before the ratio, because the ratio default is computed
             // from their current values. Both share the range 100 to 150000.
-            nud_mult.SetDefault(100, 150000, EldaNia.Code.Command.GetInt("分辨率倍数", true), nud_mult_ValueChanged, 0); 
-            nud_current.SetDefault(100, 150000, EldaNia.Code.Command.GetInt("分辨率Y值", true), nud_current_ValueChanged, 0);
-            nud_fps.SetDefault(Convert.ToDecimal(0.1), 150000, (nud_mult.Value / nud_current.Value), nud_fps_ValueChanged, 3);
+            nud_width.SetDefault(100, 150000, EldaNia.Code.Command.GetInt("分辨率倍数", true), nud_width_ValueChanged, 0); 
+            nud_height.SetDefault(100, 150000, EldaNia.Code.Command.GetInt("分辨率Y值", true), nud_height_ValueChanged, 0);
+            nud_ratio.SetDefault(Convert.ToDecimal(0.1), 150000, (nud_width.Value / nud_height.Value), nud_ratio_ValueChanged, 3);
             ck_yuhe.Checked = true;
             tb_path.Text = EldaNia.Code.Command.GetString("图像输出路径", true);
             ck_topmost.Checked = EldaNia.Code.Command.GetBool("渲染小工具置顶", true);
 
             // The setting is applied only when the INI holds a parseable bool. Otherwise the
             // designer default (checked) stays and nothing is pushed to the host.
-            string e = IniFile.New().GetIniValue("渲染小工具", "自动更新节点");
+            string autoUpdateSetting = IniFile.New().GetIniValue("渲染小工具", "自动更新节点");
 
-            bool re;
-            if (!string.IsNullOrWhiteSpace(e) && bool.TryParse(e, out re))
+            bool autoUpdate;
+            if (!string.IsNullOrWhiteSpace(autoUpdateSetting) && bool.TryParse(autoUpdateSetting, out autoUpdate))
             {
-                ck_autocreate_after_renderout.Checked = re;
+                ck_autocreate_after_renderout.Checked = autoUpdate;
                 EldaNia.Code.Command.Execute($"EldaNia.Forms.Yj_Settings.Check_Update_Config(\"{ck_autocreate_after_renderout.Checked}\")", false);
             }
         }
@@ -96,47 +96,47 @@ namespace EldaNia.Forms
         /// follows width over height. When it is disabled, the ratio is held and height is derived.
         /// For example, width 1920 with ratio 1.6 gives height 1200.
         /// </summary>
-        private void nud_mult_ValueChanged(object sender, EventArgs e)
+        private void nud_width_ValueChanged(object sender, EventArgs e)
         {
-            if (nud_fps.Enabled)
+            if (nud_ratio.Enabled)
             {
-                nud_fps.Value = (nud_mult.Value / nud_current.Value);
+                nud_ratio.Value = (nud_width.Value / nud_height.Value);
             }
             else
             {
-                nud_current.Value = (nud_mult.Value / nud_fps.Value);
+                nud_height.Value = (nud_width.Value / nud_ratio.Value);
             }
-            EldaNia.Code.Command.Execute(FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Output_Multy_Save({nud_mult.Value})"), true);
+            EldaNia.Code.Command.Execute(FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Output_Multy_Save({nud_width.Value})"), true);
         }
 
-        private void nud_current_ValueChanged(object sender, EventArgs e)
+        private void nud_height_ValueChanged(object sender, EventArgs e)
         {
-            if (nud_fps.Enabled)
+            if (nud_ratio.Enabled)
             {
-                nud_fps.Value = (nud_mult.Value / nud_current.Value);
+                nud_ratio.Value = (nud_width.Value / nud_height.Value);
             }
             else
             {
                 // With the ratio held, width is derived from height. For example, height 1080 with
                 // ratio 1.5 gives width 1620.
-                nud_mult.Value = (nud_current.Value * nud_fps.Value);
+                nud_width.Value = (nud_height.Value * nud_ratio.Value);
             }
 
-            EldaNia.Code.Command.Execute(FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Output_MultY_Save({nud_current.Value})"), true);
+            EldaNia.Code.Command.Execute(FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Output_MultY_Save({nud_height.Value})"), true);
         }
 
-        private void nud_fps_ValueChanged(object sender, EventArgs e)
+        private void nud_ratio_ValueChanged(object sender, EventArgs e)
         {
             // A ratio change keeps the width and derives height. For example, width 2000 with
             // ratio 1.25 gives height 1600.
-            nud_current.Value = (nud_mult.Value / nud_fps.Value);
+            nud_height.Value = (nud_width.Value / nud_ratio.Value);
         }
 
-        private void ck_fps_CheckedChanged(object sender, EventArgs e)
+        private void ck_yuhe_CheckedChanged(object sender, EventArgs e)
         {
             // The ratio can be edited only while the lock box is unchecked. Init checks it, so the
             // ratio starts read-only.
-            nud_fps.Enabled = !ck_yuhe.Checked;
+            nud_ratio.Enabled = !ck_yuhe.Checked;
         }
 
         /// <summary>
@@ -146,10 +146,10 @@ namespace EldaNia.Forms
         private void rbutton_click_w(object sender, EventArgs e)
         {
             Button button = sender as Button;
-            nud_mult.Value = int.Parse(button.Text);
+            nud_width.Value = int.Parse(button.Text);
 
             EldaNia.Code.Command.Execute(
-                FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_mult.Value},{nud_current.Value})"), true);
+                FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_width.Value},{nud_height.Value})"), true);
         }
 
         /// <summary>
@@ -160,14 +160,14 @@ namespace EldaNia.Forms
         /// </summary>
         private void rbutton_click_wh(object sender, EventArgs e)
         {
-            bool ghf = nud_fps.Enabled;
+            bool ratioEnabled = nud_ratio.Enabled;
             string[] wandh = (sender as Button).Text.Split('x');
-            nud_fps.Enabled = true;
-            nud_mult.Value = int.Parse(wandh[0]);
-            nud_current.Value = int.Parse(wandh[1]);
-            nud_fps.Enabled = ghf;
+            nud_ratio.Enabled = true;
+            nud_width.Value = int.Parse(wandh[0]);
+            nud_height.Value = int.Parse(wandh[1]);
+            nud_ratio.Enabled = ratioEnabled;
             EldaNia.Code.Command.Execute(
-                FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_mult.Value},{nud_current.Value})"), true);
+                FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Globalblock_analysis_Save({nud_width.Value},{nud_height.Value})"), true);
         }
         /// <summary>
         /// Opening the queue panel grows the window and, if the list is empty, opens the file
@@ -196,7 +196,7 @@ namespace EldaNia.Forms
 
         }
 
-        private void ck_guangziyulan_CheckedChanged(object sender, EventArgs e)
+        private void ck_topmost_CheckedChanged(object sender, EventArgs e)
         {
             EldaNia.Code.Command.Execute("macros.run 云鲸渲染 云鲸渲染置顶开关 " + ck_topmost.Checked.ToString(), true);
         }
@@ -397,7 +397,7 @@ namespace EldaNia.Forms
             if (IsGuangZi)
             {
                 EldaNia.Code.Command.Execute(
-                    FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSZize},\"{file5}\")"), false);
+                    FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSize},\"{file5}\")"), false);
             }
             EldaNia.Code.Command.Execute("max render", true);
         }
@@ -471,7 +471,7 @@ namespace EldaNia.Forms
                     if (IsGuangZi)
                     {
                         EldaNia.Code.Command.Execute(
-                            FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSZize},\"{file5}\")"),false);
+                            FormattableString.Invariant($"EldaNia.Forms.Yj_Settings.Changes_Output_File({IsGuangZi},{GuangZiSize},\"{file5}\")"),false);
                     }
                     list.Add(text2);
                 }
@@ -491,13 +491,13 @@ namespace EldaNia.Forms
         /// The state is written to the INI first, so the next Init reapplies the same value to the
         /// host.
         /// </summary>
-        private void ck_update_CheckedChanged(object sender, EventArgs e)
+        private void ck_autocreate_after_renderout_CheckedChanged(object sender, EventArgs e)
         {
             EldaNiaServices.IniFile.New().SetIniValue("渲染小工具", "自动更新节点", ck_autocreate_after_renderout.Checked.ToString());
             EldaNia.Code.Command.Execute($"EldaNia.Forms.Yj_Settings.Check_Update_Config(\"{ck_autocreate_after_renderout.Checked}\")", false);
         }
 
-        private void ck_zsdp_CheckedChanged(object sender, EventArgs e)
+        private void ck_guangzisz_CheckedChanged(object sender, EventArgs e)
         {
             // For renderer option 2 the file looked for is "光子材质设置.mcr_2.mcr". Without it, the box
             // is unchecked again so that rendering never asks for a missing file.
@@ -514,7 +514,7 @@ namespace EldaNia.Forms
             }
         }
         #region 光子表现预览
-        private void ck_guangziyulan_CheckedChanged_1(object sender, EventArgs e)
+        private void ck_guangzi_CheckedChanged(object sender, EventArgs e)
         {
             if (ck_guangzi.Checked)
             {
@@ -547,9 +547,9 @@ namespace EldaNia.Forms
             this.ck_bjdh = new EldaNiaControlLibrary.CheckBoxEx();
             this.ck_tqdh = new EldaNiaControlLibrary.CheckBoxEx();
             this.pl_mid = new System.Windows.Forms.Panel();
-            this.nud_fps = new EldaNiaControlLibrary.UserNumericUpDown();
-            this.nud_current = new EldaNiaControlLibrary.UserNumericUpDown();
-            this.nud_mult = new EldaNiaControlLibrary.UserNumericUpDown();
+            this.nud_ratio = new EldaNiaControlLibrary.UserNumericUpDown();
+            this.nud_height = new EldaNiaControlLibrary.UserNumericUpDown();
+            this.nud_width = new EldaNiaControlLibrary.UserNumericUpDown();
             this.ck_yuhe = new EldaNiaControlLibrary.CheckBoxEx();
             this.pl_other = new System.Windows.Forms.Panel();
             this.btn_send_1 = new EldaNiaControlLibrary.ButtonEx();
@@ -567,9 +567,9 @@ namespace EldaNia.Forms
             this.ck_topmost = new EldaNiaControlLibrary.CheckBoxEx();
             this.pl_left.SuspendLayout();
             this.pl_mid.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_fps)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_current)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_mult)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nud_ratio)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nud_height)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nud_width)).BeginInit();
             this.pl_other.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -603,7 +603,7 @@ namespace EldaNia.Forms
             this.ck_guangzi.TabIndex = 11;
             this.ck_guangzi.Text = "光子";
             this.ck_guangzi.UseVisualStyleBackColor = true;
-            this.ck_guangzi.CheckedChanged += new System.EventHandler(this.ck_guangziyulan_CheckedChanged_1);
+            this.ck_guangzi.CheckedChanged += new System.EventHandler(this.ck_guangzi_CheckedChanged);
             // 
             // ck_guangzisz
             // 
@@ -616,7 +616,7 @@ namespace EldaNia.Forms
             this.ck_guangzisz.TabIndex = 10;
             this.ck_guangzisz.Text = "面板置顶";
             this.ck_guangzisz.UseVisualStyleBackColor = true;
-            this.ck_guangzisz.CheckedChanged += new System.EventHandler(this.ck_zsdp_CheckedChanged);
+            this.ck_guangzisz.CheckedChanged += new System.EventHandler(this.ck_guangzisz_CheckedChanged);
             // 
             // CK_autocreate_after_renderout
             // 
@@ -631,7 +631,7 @@ namespace EldaNia.Forms
             this.ck_autocreate_after_renderout.TabIndex = 9;
             this.ck_autocreate_after_renderout.Text = "辅助图生成素材";
             this.ck_autocreate_after_renderout.UseVisualStyleBackColor = true;
-            this.ck_autocreate_after_renderout.CheckedChanged += new System.EventHandler(this.ck_update_CheckedChanged);
+            this.ck_autocreate_after_renderout.CheckedChanged += new System.EventHandler(this.ck_autocreate_after_renderout_CheckedChanged);
             // 
             // btn_sx
             // 
@@ -768,47 +768,47 @@ namespace EldaNia.Forms
             // 
             // pl_mid
             // 
-            this.pl_mid.Controls.Add(this.nud_fps);
-            this.pl_mid.Controls.Add(this.nud_current);
-            this.pl_mid.Controls.Add(this.nud_mult);
+            this.pl_mid.Controls.Add(this.nud_ratio);
+            this.pl_mid.Controls.Add(this.nud_height);
+            this.pl_mid.Controls.Add(this.nud_width);
             this.pl_mid.Controls.Add(this.ck_yuhe);
             this.pl_mid.Location = new System.Drawing.Point(2, 5);
             this.pl_mid.Name = "pl_mid";
             this.pl_mid.Size = new System.Drawing.Size(136, 95);
             this.pl_mid.TabIndex = 1;
             // 
-            // nud_fps
+            // nud_ratio
             // 
-            this.nud_fps.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
-            this.nud_fps.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(150)))), ((int)(((byte)(150)))));
-            this.nud_fps.Location = new System.Drawing.Point(5, 66);
-            this.nud_fps.lText = "宽高比：";
-            this.nud_fps.Margin = new System.Windows.Forms.Padding(0);
-            this.nud_fps.Name = "nud_fps";
-            this.nud_fps.Size = new System.Drawing.Size(107, 21);
-            this.nud_fps.TabIndex = 5;
+            this.nud_ratio.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
+            this.nud_ratio.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(150)))), ((int)(((byte)(150)))));
+            this.nud_ratio.Location = new System.Drawing.Point(5, 66);
+            this.nud_ratio.lText = "宽高比：";
+            this.nud_ratio.Margin = new System.Windows.Forms.Padding(0);
+            this.nud_ratio.Name = "nud_ratio";
+            this.nud_ratio.Size = new System.Drawing.Size(107, 21);
+            this.nud_ratio.TabIndex = 5;
             // 
-            // nud_current
+            // nud_height
             // 
-            this.nud_current.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
-            this.nud_current.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(150)))), ((int)(((byte)(150)))));
-            this.nud_current.Location = new System.Drawing.Point(5, 35);
-            this.nud_current.lText = "高度：";
-            this.nud_current.Margin = new System.Windows.Forms.Padding(0);
-            this.nud_current.Name = "nud_current";
-            this.nud_current.Size = new System.Drawing.Size(107, 21);
-            this.nud_current.TabIndex = 4;
+            this.nud_height.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
+            this.nud_height.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(150)))), ((int)(((byte)(150)))));
+            this.nud_height.Location = new System.Drawing.Point(5, 35);
+            this.nud_height.lText = "高度：";
+            this.nud_height.Margin = new System.Windows.Forms.Padding(0);
+            this.nud_height.Name = "nud_height";
+            this.nud_height.Size = new System.Drawing.Size(107, 21);
+            this.nud_height.TabIndex = 4;
             // 
-            // nud_mult
+            // nud_width
             // 
-            this.nud_mult.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
-            this.nud_mult.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(150)))), ((int)(((byte)(150)))));
-            this.nud_mult.Location = new System.Drawing.Point(5, 8);
-            this.nud_mult.lText = "宽度：";
-            this.nud_mult.Margin = new System.Windows.Forms.Padding(0);
-            this.nud_mult.Name = "nud_mult";
-            this.nud_mult.Size = new System.Drawing.Size(107, 21);
-            this.nud_mult.TabIndex = 3;
+            this.nud_width.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(40)))), ((int)(((byte)(40)))), ((int)(((byte)(40)))));
+            this.nud_width.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(150)))), ((int)(((byte)(150)))), ((int)(((byte)(150)))));
+            this.nud_width.Location = new System.Drawing.Point(5, 8);
+            this.nud_width.lText = "宽度：";
+            this.nud_width.Margin = new System.Windows.Forms.Padding(0);
+            this.nud_width.Name = "nud_width";
+            this.nud_width.Size = new System.Drawing.Size(107, 21);
+            this.nud_width.TabIndex = 3;
             // 
             // ck_yuhe
             // 
@@ -819,7 +819,7 @@ namespace EldaNia.Forms
             this.ck_yuhe.Size = new System.Drawing.Size(15, 14);
             this.ck_yuhe.TabIndex = 5;
             this.ck_yuhe.UseVisualStyleBackColor = true;
-            this.ck_yuhe.CheckedChanged += new System.EventHandler(this.ck_fps_CheckedChanged);
+            this.ck_yuhe.CheckedChanged += new System.EventHandler(this.ck_yuhe_CheckedChanged);
             // 
             // pl_other
             // 
@@ -1026,7 +1026,7 @@ namespace EldaNia.Forms
             this.ck_topmost.Size = new System.Drawing.Size(15, 14);
             this.ck_topmost.TabIndex = 7;
             this.ck_topmost.UseVisualStyleBackColor = true;
-            this.ck_topmost.CheckedChanged += new System.EventHandler(this.ck_guangziyulan_CheckedChanged);
+            this.ck_topmost.CheckedChanged += new System.EventHandler(this.ck_topmost_CheckedChanged);
             // 
             // RenderTool
             // 
@@ -1058,9 +1058,9 @@ namespace EldaNia.Forms
             this.pl_left.PerformLayout();
             this.pl_mid.ResumeLayout(false);
             this.pl_mid.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_fps)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_current)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nud_mult)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nud_ratio)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nud_height)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nud_width)).EndInit();
             this.pl_other.ResumeLayout(false);
             this.pl_other.PerformLayout();
             this.ResumeLayout(false);

@@ -116,7 +116,7 @@ namespace EldaNia.Tests
             var tool = YJManage.renderTool = new RenderTool();
             tool.Show();
             Field<FlowLayoutPanel>(tool, "fpl_1").Controls.Cast<ButtonEx>().First(b => b.Text == "1200").PerformClick();
-            Assert.Equal(675, Math.Round(Field<UserNumericUpDown>(tool, "nud_current").Value));
+            Assert.Equal(675, Math.Round(Field<UserNumericUpDown>(tool, "nud_height").Value));
 
             Field<ButtonEx>(tool, "btn_sx").PerformClick();
             Assert.Contains("EldaNia.Forms.Yj_Settings.Close_Alpha_Layer()", host.Scripts);
