@@ -30,7 +30,7 @@ namespace EldaNia.Code
         {
             Handle = handle;
             FileName = filename;
-            SetTextureType((type));
+            SetTextureType(type);
         }
         // FileName property
         public string FileName
@@ -130,28 +130,28 @@ namespace EldaNia.Code
         {
             // Only the file name part of the old path is looked for, so a file moved to another
             // folder under the same name can be found.
-            string fileInfo = new SearchFile().GetFile(path, Path.GetFileName(FileName));
-            Redirect(fileInfo);
+            string found = new SearchFile().GetFile(path, Path.GetFileName(FileName));
+            Redirect(found);
         }
 
         /// <summary>
         /// Redirect file path
         /// </summary>
-        public void Redirect(string r)
+        public void Redirect(string path)
         {
             // An empty or whitespace result means nothing was found, so FileName and Missing are
             // left as they are.
-            if (!string.IsNullOrWhiteSpace(r))
+            if (!string.IsNullOrWhiteSpace(path))
             {
 
                 // Skips the scene update when the path is unchanged, but still stores it and
                 // clears Missing below.
-                if (FileName != r)
+                if (FileName != path)
                 {
                     // Backslashes are doubled before quotes are escaped so the quote's added
                     // backslash isn't doubled again; e.g. C:\a"b becomes C:\\a\"b, which MAXScript
                     // reads back as the original path inside a string literal.
-                    string escaped = r.Replace("\\", "\\\\").Replace("\"", "\\\"");
+                    string escaped = path.Replace("\\", "\\\\").Replace("\"", "\\\"");
                     // Any type other than these three updates only FileName and Missing, leaving
                     // the scene node untouched.
                     switch (GetTextureType())
@@ -167,7 +167,7 @@ namespace EldaNia.Code
                             break;
                     }
                 }
-                FileName = r;
+                FileName = path;
                 Missing = false;
             }
         }

@@ -9,21 +9,21 @@ namespace EldaNia.ExportClass {
 
         public string Name;
 
-        public string TexFieName;
+        public string TexFileName;
 
         public Material() {
-            TexFieName = "";
+            TexFileName = "";
         }
 
-        public Material(int id, string name, string texFieName, byte r, byte g, byte b, byte a = 255) {
-            TexFieName = "";
+        public Material(int id, string name, string texFileName, byte r, byte g, byte b, byte a = 255) {
+            TexFileName = "";
             Diffuse = Color.FromArgb(a, r, g, b);
             ID = id;
             Name = name;
             // The texture path is kept only if the file exists at construction; otherwise the
             // value set above remains.
-            if (File.Exists(texFieName)) {
-                TexFieName = texFieName;
+            if (File.Exists(texFileName)) {
+                TexFileName = texFileName;
             }
         }
     }

@@ -20,7 +20,6 @@ namespace EldaNia.ExportClass {
             Faces = new List<int>();
             Normals3 = new List<Vector3>();
             Uvs = new List<Vector2>();
-            MeshName = string.Empty;
             MeshName = meshName;
             PolyID = id;
             MatID = matid;

@@ -28,7 +28,6 @@ namespace EldaNia.ExportClass {
             Polys = new List<Poly>();
             Channel = new int[0];
             ObjMatIDs = new List<int>();
-            MeshName = string.Empty;
             NewFaces = new List<int>();
             MeshName = meshName;
             ID = id;

@@ -26,7 +26,6 @@ namespace EldaNia.ExportClass {
             Polys = new List<Poly>();
             Channel = new int[0];
             ObjMatIDs = new List<int>();
-            MeshName = string.Empty;
             MeshName = meshName;
             ID = id;
             ObjMatIDs.Add(matid);

@@ -26,7 +26,7 @@ namespace EldaNia.Forms
         SQLiteHelper helper;
         List<string> sqllist;
         List<Mesh> MeshList;
-        List<Material> MatidList;
+        List<Material> MaterialList;
         IContainer components = null;
         private ButtonEx exportButton;
         private ProgressBar totalprogress;
@@ -42,9 +42,9 @@ namespace EldaNia.Forms
             path = "EXPORT_DB_PATH";
             sqllist = new List<string>();
             MeshList = new List<Mesh>();
-            MatidList = new List<Material>();
+            MaterialList = new List<Material>();
         }
-        void Button1Click(object a, EventArgs b)
+        void ExportButtonClick(object a, EventArgs b)
         {
             if (File.Exists(path))
             {
@@ -92,9 +92,9 @@ namespace EldaNia.Forms
         /// <summary>
         /// Alpha defaults to 255 when the script passes only r, g and b.
         /// </summary>
-        public void CreateMat(int matid, string matname, string TexFieName, byte r, byte g, byte b, byte a = 255)
+        public void CreateMat(int matid, string matname, string TexFileName, byte r, byte g, byte b, byte a = 255)
         {
-            MatidList.Add(new Material(matid, matname, TexFieName, r, g, b, a));
+            MaterialList.Add(new Material(matid, matname, TexFileName, r, g, b, a));
         }
         /// <summary>
         /// 更新总进度条
@@ -130,7 +130,7 @@ namespace EldaNia.Forms
             try
             {
                 //开始导出材质数据
-                foreach (var d in MatidList)
+                foreach (var d in MaterialList)
                 {
                     // Quotes in the name are doubled to stay inside the SQL string literal.
                     sqllist.Add(string.Format(
@@ -172,23 +172,19 @@ namespace EldaNia.Forms
             // Both buttons stay disabled afterwards, so another export needs a new dialog.
             exportButton.Enabled = button2.Enabled = false;
         }
-        void ShowIni(object a, EventArgs b)
+        void Export_Shown(object a, EventArgs b)
         {
             this.BackColor = Color.FromArgb(40, 40, 40);
         }
-        void ButtonClick(object a, EventArgs b)
+        void EndButtonClick(object a, EventArgs b)
         {
             Command.Execute("END_EXPORT_SCRIPT", false);
             helper?.CloseDb();
             MeshLabel.Text = "场景导出完成";
-            MeshList.ForEach(m =>
-            {
-                m = null;
-            });
             MeshList.Clear();
             exportButton.Enabled = button2.Enabled = false;
         }
-        void ForMInit(object a, EventArgs b)
+        void Export_Load(object a, EventArgs b)
         {
             Location = Tool.GetPointFromIni("Export");
         }
@@ -242,7 +238,7 @@ namespace EldaNia.Forms
             this.exportButton.TabIndex = 0;
             this.exportButton.Text = "场景导出";
             this.exportButton.UseVisualStyleBackColor = true;
-            this.exportButton.Click += new System.EventHandler(this.Button1Click);
+            this.exportButton.Click += new System.EventHandler(this.ExportButtonClick);
             // 
             // totalprogress
             // 
@@ -306,7 +302,7 @@ namespace EldaNia.Forms
             this.button2.TabIndex = 6;
             this.button2.Text = "导出结束";
             this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.ButtonClick);
+            this.button2.Click += new System.EventHandler(this.EndButtonClick);
             // 
             // Export
             // 
@@ -323,8 +319,8 @@ namespace EldaNia.Forms
             this.Name = "Export";
             this.Text = "Export";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ExportFormClosing);
-            this.Load += new System.EventHandler(this.ForMInit);
-            this.Shown += new System.EventHandler(this.ShowIni);
+            this.Load += new System.EventHandler(this.Export_Load);
+            this.Shown += new System.EventHandler(this.Export_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
 

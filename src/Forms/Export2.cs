@@ -114,13 +114,13 @@ namespace EldaNia.Forms
         public void CreateMat(
             int matid,
             string matname,
-            string TexFieName,
+            string TexFileName,
             byte r,
             byte g,
             byte b,
             byte a = 255)
         {
-            MaterialList.Add(new Material(matid, matname, TexFieName, r, g, b, a));
+            MaterialList.Add(new Material(matid, matname, TexFileName, r, g, b, a));
         }
 
         public void CreateCam(
@@ -144,7 +144,7 @@ namespace EldaNia.Forms
                         progressBar1.Value += v;
                         label1.Text = 
                         (
-                        ((float)progressBar1.Value / (float)progressBar1.Maximum) * 100
+                        ((float)progressBar1.Value / progressBar1.Maximum) * 100
                         )
                         .ToString("F2") + 
                         "%";
@@ -175,7 +175,7 @@ namespace EldaNia.Forms
                     // same order.
                     writer.Write(M.Name);
                     writer.Write(M.ID);
-                    writer.Write(M.TexFieName);
+                    writer.Write(M.TexFileName);
                     writer.Write(M.Diffuse.R);
                     writer.Write(M.Diffuse.G);
                     writer.Write(M.Diffuse.B);
@@ -221,7 +221,6 @@ namespace EldaNia.Forms
         {
             Command.Execute(MAXSCRIPT.TESTEXPORT, false);
             label1.Text = MAXSCRIPT.TESTEXPORTINFO;
-            MeshList.ForEach(a => { a = null; });
             MeshList.Clear ();
             button2.Enabled = button1.Enabled = false;
         }

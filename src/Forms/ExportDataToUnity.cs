@@ -16,7 +16,7 @@ namespace EldaNia.Forms
     public class ExportDataToUnity : MaxForm
     {
         IContainer components = null;
-        private Button exportIni;
+        private Button exportCinemachine;
         private Button exportAiJson;
         private Button exportCoJson;
         private Button exportButton;
@@ -35,21 +35,20 @@ namespace EldaNia.Forms
             InitializeComponent();
         }
         /// <summary>
-        /// Precondition: rootObject and coArray must exist, which Button2Click sets up before
+        /// Precondition: rootObject and coArray must exist, which ExportButtonClick sets up before
         /// running the script. Each key is listed once in "co". Repeated keys append to the
         /// existing array instead of replacing it: data {1,2} then {3} gives [1,2,3].
         /// </summary>
         public void Create(string key, float[] data)
         {
-            var k = key;
-            if (coArray.FirstOrDefault(a => a.ToString() == k) == null)
+            if (coArray.FirstOrDefault(a => a.ToString() == key) == null)
             {
-                coArray.Add(k);
+                coArray.Add(key);
             }
-            if (rootObject[k] != null)
+            if (rootObject[key] != null)
             {
                 /*写-追加*/
-                var t = rootObject[k] as JArray;
+                var t = rootObject[key] as JArray;
                 foreach (var a in data)
                 {
                     t.Add(a);
@@ -58,7 +57,7 @@ namespace EldaNia.Forms
             else
             {
                 /*写-新建*/
-                rootObject.Add(k, JArray.FromObject(data));
+                rootObject.Add(key, JArray.FromObject(data));
             }
             
         }
@@ -67,7 +66,7 @@ namespace EldaNia.Forms
             File.WriteAllText(path, text, System.Text.Encoding.UTF8);
             MessageBox.Show("导出成功！");
         }
-        void ButtonClick(object a, System.EventArgs b)
+        void ChoosePathClick(object a, System.EventArgs b)
         {
             var save = new SaveFileDialog();
             save.Filter = "json文件|*.json";
@@ -79,7 +78,7 @@ namespace EldaNia.Forms
                 JsonFile = exportLocation.Text = save.FileName;
             }
         }
-        void Button2Click(object a, System.EventArgs b)
+        void ExportButtonClick(object a, System.EventArgs b)
         {
             if (string.IsNullOrWhiteSpace(exportLocation.Text))
             {
@@ -103,15 +102,15 @@ namespace EldaNia.Forms
             // Create during that call.
             Write(exportLocation.Text ,JsonConvert.SerializeObject(rootObject));
         }
-        void Cd(object a, System.EventArgs b)
+        void ExportCameraClick(object a, System.EventArgs b)
         {
             Command.Execute("EXPORT_CAMERA_SCRIPT", false);
         }
-        void Ai(object a, System.EventArgs b)
+        void ExportAiClick(object a, System.EventArgs b)
         {
             Command.Execute("EXPORT_AI_POINTS_SCRIPT", false);
         }
-        void WebWindow(object a, System.EventArgs b)
+        void ExportCinemachineClick(object a, System.EventArgs b)
         {
             Command.Execute("EXPORT_CINEMACHINE_SCRIPT", false);
         }
@@ -136,7 +135,7 @@ namespace EldaNia.Forms
         void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ExportDataToUnity));
-            this.exportIni = new System.Windows.Forms.Button();
+            this.exportCinemachine = new System.Windows.Forms.Button();
             this.exportAiJson = new System.Windows.Forms.Button();
             this.exportCoJson = new System.Windows.Forms.Button();
             this.exportButton = new System.Windows.Forms.Button();
@@ -144,16 +143,16 @@ namespace EldaNia.Forms
             this.button2 = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // exportIni
+            // exportCinemachine
             // 
-            this.exportIni.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.exportIni.Location = new System.Drawing.Point(241, 62);
-            this.exportIni.Name = "exportIni";
-            this.exportIni.Size = new System.Drawing.Size(104, 35);
-            this.exportIni.TabIndex = 5;
-            this.exportIni.Text = "Cinemachine路径";
-            this.exportIni.UseVisualStyleBackColor = true;
-            this.exportIni.Click += new System.EventHandler(this.WebWindow);
+            this.exportCinemachine.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.exportCinemachine.Location = new System.Drawing.Point(241, 62);
+            this.exportCinemachine.Name = "exportCinemachine";
+            this.exportCinemachine.Size = new System.Drawing.Size(104, 35);
+            this.exportCinemachine.TabIndex = 5;
+            this.exportCinemachine.Text = "Cinemachine路径";
+            this.exportCinemachine.UseVisualStyleBackColor = true;
+            this.exportCinemachine.Click += new System.EventHandler(this.ExportCinemachineClick);
             // 
             // exportAiJson
             // 
@@ -164,7 +163,7 @@ namespace EldaNia.Forms
             this.exportAiJson.TabIndex = 4;
             this.exportAiJson.Text = "Ai位置点";
             this.exportAiJson.UseVisualStyleBackColor = true;
-            this.exportAiJson.Click += new System.EventHandler(this.Ai);
+            this.exportAiJson.Click += new System.EventHandler(this.ExportAiClick);
             // 
             // exportCoJson
             // 
@@ -175,7 +174,7 @@ namespace EldaNia.Forms
             this.exportCoJson.TabIndex = 3;
             this.exportCoJson.Text = "摄影机属性";
             this.exportCoJson.UseVisualStyleBackColor = true;
-            this.exportCoJson.Click += new System.EventHandler(this.Cd);
+            this.exportCoJson.Click += new System.EventHandler(this.ExportCameraClick);
             // 
             // exportButton
             // 
@@ -187,7 +186,7 @@ namespace EldaNia.Forms
             this.exportButton.TabIndex = 2;
             this.exportButton.Text = "场景导出";
             this.exportButton.UseVisualStyleBackColor = false;
-            this.exportButton.Click += new System.EventHandler(this.Button2Click);
+            this.exportButton.Click += new System.EventHandler(this.ExportButtonClick);
             // 
             // exportLocation
             // 
@@ -207,14 +206,14 @@ namespace EldaNia.Forms
             this.button2.TabIndex = 0;
             this.button2.Text = "选择路径";
             this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new System.EventHandler(this.ButtonClick);
+            this.button2.Click += new System.EventHandler(this.ChoosePathClick);
             // 
             // ExportDataToUnity
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(507, 110);
-            this.Controls.Add(this.exportIni);
+            this.Controls.Add(this.exportCinemachine);
             this.Controls.Add(this.exportAiJson);
             this.Controls.Add(this.exportCoJson);
             this.Controls.Add(this.exportButton);
