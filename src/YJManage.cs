@@ -186,7 +186,7 @@ namespace EldaNia
 
         public static async Task<bool> CheckLogin()
         {
-            string ToFile = Tool.GetUserInfo();
+            string token = Tool.GetUserInfo();
             if (string.IsNullOrEmpty(Tool.UserInfo))
             {                    
                 SendUrl(@"登录/index.php?m=Admin&c=login&a=login_id&user=passe&mac=" +Tool.GetMac());
@@ -199,7 +199,7 @@ namespace EldaNia
                 return IsLogin = false;
             }            
                    
-            if((await Tool.Post(@"/YJCloud/Login/Check.aspx?token=" + ToFile)).Split('@')[0]!= @"Success")
+            if((await Tool.Post(@"/YJCloud/Login/Check.aspx?token=" + token)).Split('@')[0]!= @"Success")
             {
 
                 Tool.UserInfo = "";

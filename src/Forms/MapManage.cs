@@ -122,7 +122,7 @@ namespace EldaNia.Forms
 
         #region 界面功能
         //列表双击
-        private void Listbox_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void lbTextures_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // IndexFromPoint returns -1 on empty space, where the selection is cleared instead of
             // acting on a stale item.
@@ -146,8 +146,8 @@ namespace EldaNia.Forms
         {
             if (e.Index != -1)
             {
-                var list = lbTextures.Items[e.Index] as BitmapTexture;
-                Brush mybsh = Brushes.Black;
+                var texture = lbTextures.Items[e.Index] as BitmapTexture;
+                Brush brush = Brushes.Black;
 
                 // Draw the background of the ListBox control for each item.
                 e.DrawBackground();
@@ -156,18 +156,18 @@ namespace EldaNia.Forms
                 // missing.
                 if (((e.State & DrawItemState.Selected) != DrawItemState.Selected))
                 {
-                    if (!list.Missing)
+                    if (!texture.Missing)
                     {
-                        mybsh = Brushes.Green;
+                        brush = Brushes.Green;
                     }
                     else
                     {
-                        mybsh = Brushes.Red;
+                        brush = Brushes.Red;
                     }
                 }
 
                 // Draw the text of the list items.
-                e.Graphics.DrawString(list.Display(), e.Font, mybsh, e.Bounds, StringFormat.GenericDefault);
+                e.Graphics.DrawString(texture.Display(), e.Font, brush, e.Bounds, StringFormat.GenericDefault);
                 // Draw the focus rectangle around the selected item.
                 e.DrawFocusRectangle();
             }
@@ -179,11 +179,11 @@ namespace EldaNia.Forms
             if (e.Index != -1)
             {
                 var text = lbSearch.Items[e.Index].ToString();
-                Brush mybsh = Brushes.LightGray;
+                Brush brush = Brushes.LightGray;
                 // Draw the background of the ListBox control for each item.
                 e.DrawBackground();
                 // Draw the text of the list items.
-                e.Graphics.DrawString(text, e.Font, mybsh, e.Bounds, StringFormat.GenericDefault);
+                e.Graphics.DrawString(text, e.Font, brush, e.Bounds, StringFormat.GenericDefault);
                 // Draw the focus rectangle around the selected item.
                 e.DrawFocusRectangle();
             }
@@ -441,10 +441,10 @@ namespace EldaNia.Forms
         #endregion
 
         /// <summary>
-        /// Also wired to the refresh button's Click; it saves the search folders and rebuilds the
+        /// The refresh button's Click; it saves the search folders and rebuilds the
         /// texture list from the current mlist without reloading it from the scene.
         /// </summary>
-        private void MapManage_MouseCaptureChanged(object sender, EventArgs e)
+        private void btRefresh_Click(object sender, EventArgs e)
         {
             SaveList();
             EndAddTexture();
@@ -492,7 +492,7 @@ namespace EldaNia.Forms
             this.lbTextures.Size = new System.Drawing.Size(490, 242);
             this.lbTextures.TabIndex = 0;
             this.lbTextures.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lbTextures_MouseClick);
-            this.lbTextures.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.Listbox_MouseDoubleClick);
+            this.lbTextures.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.lbTextures_MouseDoubleClick);
             // 
             // lbCount
             // 
@@ -683,7 +683,7 @@ namespace EldaNia.Forms
             this.btRefresh.TabIndex = 13;
             this.btRefresh.Text = "刷新";
             this.btRefresh.UseVisualStyleBackColor = true;
-            this.btRefresh.Click += new System.EventHandler(this.MapManage_MouseCaptureChanged);
+            this.btRefresh.Click += new System.EventHandler(this.btRefresh_Click);
             // 
             // MapManage
             // 

@@ -7,9 +7,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using EldaNia.Code;
-using EldaNia.Forms;
 using static EldaNia.Code.FileFunction;
-using static EldaNiaServices.Tool;
 using static EldaNiaServices.Tool;
 
 namespace EldaNia.Forms
