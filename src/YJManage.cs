@@ -102,60 +102,60 @@ namespace EldaNia
 
         public static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            string result = string.Empty;
-            string result1 = string.Empty;
+            string controlsPath = string.Empty;
+            string commandPath = string.Empty;
 
-            string info = args.Name.Split(',')[0];
+            string assemblyName = args.Name.Split(',')[0];
 
             string path = Config.YJ_SettingPath + @"lib\";
-            if (info.Contains("MaxCustomControls"))
+            if (assemblyName.Contains("MaxCustomControls"))
             {
                 switch (MaxVersion)
                 {
                     case 16000:
-                        result = path + @"Max2014\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2014\MaxCustomControls.dll";
                         break;
                     case 19000:
-                        result = path + @"Max2016\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2016\MaxCustomControls.dll";
                         break;
                     case 20000:
-                        result = path + @"Max2016\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2016\MaxCustomControls.dll";
                         break;
                     case 21000:
-                        result = path + @"Max2016\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2016\MaxCustomControls.dll";
                         break;
                     case 22000:
-                        result = path + @"Max2016\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2016\MaxCustomControls.dll";
                         break;
                     case 23000:
-                        result = path + @"Max2016\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2016\MaxCustomControls.dll";
                         break;
                     case 24000:
-                        result = path + @"Max2020\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2020\MaxCustomControls.dll";
                         break;
                     case 25000:
-                        result = path + @"Max2020\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2020\MaxCustomControls.dll";
                         break;
                     case 26000:
-                        result = path + @"Max2020\MaxCustomControls.dll";
+                        controlsPath = path + @"Max2020\MaxCustomControls.dll";
                         break;
                 }
-                if (File.Exists(result))
+                if (File.Exists(controlsPath))
                 {
-                    return Assembly.LoadFrom(result);
+                    return Assembly.LoadFrom(controlsPath);
                 }
             }
-            else if (info.Contains("YjMaxscriptCommand"))
+            else if (assemblyName.Contains("YjMaxscriptCommand"))
             {              
                 if (MaxVersion > 23000)
                 {
-                    result1 = path + @"Max2020\YjMaxscriptCommand.dll";
+                    commandPath = path + @"Max2020\YjMaxscriptCommand.dll";
                 }
                 else
                 {
-                    result1 = path + @"Max2016\YJMaxscriptCommand.dll";
+                    commandPath = path + @"Max2016\YJMaxscriptCommand.dll";
                 }
-                return Assembly.LoadFrom(result1);
+                return Assembly.LoadFrom(commandPath);
             }
             return null;
         }

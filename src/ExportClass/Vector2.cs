@@ -25,10 +25,10 @@ namespace EldaNia.ExportClass {
         /// Accepts "{x,y}" or "x,y"; any other number of comma-separated parts returns null.
         /// Convert.ToSingle throws on a part that is not a number in the current culture.
         /// </summary>
-        public static Vector2 Parse(string _xy) {
-            var tmp = _xy.Replace("{", "").Replace("}", "").Split(',');
-            if (tmp.Length == 2) {
-                return new Vector2(Convert.ToSingle(tmp[0]), Convert.ToSingle(tmp[1]));
+        public static Vector2 Parse(string text) {
+            var parts = text.Replace("{", "").Replace("}", "").Split(',');
+            if (parts.Length == 2) {
+                return new Vector2(Convert.ToSingle(parts[0]), Convert.ToSingle(parts[1]));
             } 
             
             return null;

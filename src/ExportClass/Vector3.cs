@@ -34,10 +34,10 @@ namespace EldaNia.ExportClass {
         /// Accepts "{x,y,z}" or "x,y,z"; any other number of comma-separated parts returns null.
         /// Convert.ToSingle throws on a part that is not a number in the current culture.
         /// </summary>
-        public static Vector3 Parse(string _xyz) {
-            var tmp = _xyz.Replace("{", "").Replace("}", "").Split(',');
-            if (tmp.Length == 3) {
-                return new Vector3(Convert.ToSingle(tmp[0]), Convert.ToSingle(tmp[1]), Convert.ToSingle(tmp[2]));
+        public static Vector3 Parse(string text) {
+            var parts = text.Replace("{", "").Replace("}", "").Split(',');
+            if (parts.Length == 3) {
+                return new Vector3(Convert.ToSingle(parts[0]), Convert.ToSingle(parts[1]), Convert.ToSingle(parts[2]));
             }
             return null;
         }
